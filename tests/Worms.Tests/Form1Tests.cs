@@ -29,6 +29,13 @@ namespace Worms.Tests
             return form.worm.getHead().point;
         }
 
+        // Leaves one item on the board, in the cell the head moves into on the next tick.
+        static void putOnlyItemAhead(Form1 form, ItemTypes type)
+        {
+            form.items.clearItemPoints();
+            form.items.itemPoints.Add(new ItemPoint(head(form).X + 10, head(form).Y, (int)type));
+        }
+
         [Fact]
         public void StartShowsTheWormAndThreeItems()
         {
@@ -65,8 +72,7 @@ namespace Worms.Tests
         {
             using (Form1 form = new Form1())
             {
-                form.items.clearItemPoints();
-                form.items.itemPoints.Add(new ItemPoint(head(form).X + 10, head(form).Y, (int)ItemTypes.GRASS));
+                putOnlyItemAhead(form, ItemTypes.GRASS);
                 tick(form);
                 tick(form);
                 Assert.Equal(form.worm.getWormSize() + 1, form.worm.wormPoints.Count);
@@ -81,8 +87,7 @@ namespace Worms.Tests
         {
             using (Form1 form = new Form1())
             {
-                form.items.clearItemPoints();
-                form.items.itemPoints.Add(new ItemPoint(head(form).X + 10, head(form).Y, (int)ItemTypes.SKULL));
+                putOnlyItemAhead(form, ItemTypes.SKULL);
                 tick(form);
                 Assert.False(form.timer1.Enabled);
                 Assert.Contains("game over", form.Text);
