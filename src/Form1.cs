@@ -11,6 +11,7 @@ namespace Worms
     {
         private const int boardX = 400;
         private const int boardY = 400;
+        private const int startDirection = (int)moving.RIGHT;
 
         internal Worm worm = null;
         internal Items items = null;
@@ -24,7 +25,7 @@ namespace Worms
         {
             InitializeComponent();
 
-            worm = new Worm(5, (int)moving.RIGHT, boardX, boardY);
+            worm = new Worm(5, startDirection, boardX, boardY);
             items = new Items(worm, boardX, boardY);
             wormsDraw = new WormsDraw(worm, items, boardX, boardY);
             newGame();
@@ -32,7 +33,7 @@ namespace Worms
 
         void newGame()
         {
-            direction = (int)moving.RIGHT;
+            direction = startDirection;
             grow = false;
 
             worm.clearWormPoints();
