@@ -89,6 +89,7 @@ namespace Worms
                         // An item value outside ItemTypes leaves itemImage null and DrawImage
                         // throws.
                         graphic.DrawImage(itemImage, items.itemPoints[itemIndex].point.X, items.itemPoints[itemIndex].point.Y);
+                        itemImage.Dispose();
                         break;
                     case (int)Drawing.CLEAR:
                         // Erases a 10 by 10 cell with the background colour.
@@ -110,7 +111,9 @@ namespace Worms
                         // image.
                         if (wormIndex != worm.wormPoints.Count - 1)
                         {
-                            graphic.DrawImage(Resources.wormtail, worm.wormPoints[wormIndex].point.X, worm.wormPoints[wormIndex].point.Y);
+                            wormImage = Resources.wormtail;
+                            graphic.DrawImage(wormImage, worm.wormPoints[wormIndex].point.X, worm.wormPoints[wormIndex].point.Y);
+                            wormImage.Dispose();
                         }
                         else
                         {
@@ -134,6 +137,7 @@ namespace Worms
                                     break;
                             }
                             graphic.DrawImage(wormImage, worm.wormPoints[wormIndex].point.X, worm.wormPoints[wormIndex].point.Y);
+                            wormImage.Dispose();
                         }
                         break;
                     case (int)Drawing.CLEAR:

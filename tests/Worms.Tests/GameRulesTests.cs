@@ -1,6 +1,14 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
+using System.Reflection;
+using System.Resources;
 using Worms.Properties;
 using Xunit;
+
+// DrawingDisposesEachImageItReads swaps the shared ResourceManager, so no other test may draw meanwhile.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Worms.Tests
 {
@@ -38,6 +46,46 @@ namespace Worms.Tests
             Assert.Equal(Color.White.ToArgb(), frame.GetPixel(105, 105).ToArgb());
             Assert.Equal(Resources.wormtail.GetPixel(5, 5), frame.GetPixel(115, 105));
             Assert.Equal(Resources.wormhead.GetPixel(5, 5), frame.GetPixel(125, 105));
+        }
+
+        // Hands out the real images and keeps each one, to see whether the drawing disposed it.
+        class KeepingResourceManager : ResourceManager
+        {
+            public List<Image> images = new List<Image>();
+
+            public KeepingResourceManager() : base("Worms.Properties.Resources", typeof(Resources).Assembly) { }
+
+            public override object GetObject(string name, CultureInfo culture)
+            {
+                object obj = base.GetObject(name, culture);
+                images.Add((Image)obj);
+                return obj;
+            }
+        }
+
+        [Fact]
+        public void DrawingDisposesEachImageItReads()
+        {
+            FieldInfo field = typeof(Resources).GetField("resourceMan", BindingFlags.Static | BindingFlags.NonPublic);
+            ResourceManager real = Resources.ResourceManager;
+            KeepingResourceManager keeping = new KeepingResourceManager();
+            field.SetValue(null, keeping);
+            try
+            {
+                Worm worm = wormAt(100, 100, 110, 100);
+                Items items = new Items(worm, 400, 400);
+                items.itemPoints.Add(new ItemPoint(200, 200, (int)ItemTypes.BERRY));
+                new WormsDraw(worm, items, 400, 400).drawAll((int)moving.RIGHT);
+            }
+            finally
+            {
+                field.SetValue(null, real);
+            }
+            Assert.Equal(3, keeping.images.Count);
+            foreach (Image image in keeping.images)
+            {
+                Assert.Throws<ArgumentException>(() => image.Width);
+            }
         }
 
         [Fact]
