@@ -136,8 +136,11 @@ namespace Worms.Tests
             items.addItem((int)ItemTypes.BERRY);
             items.addItem((int)ItemTypes.GRASS);
 
-            Assert.Equal(new Point(330, 50), items.getPointAt(0));
-            Assert.Equal(new Point(330, 60), items.getPointAt(1));
+            // addItem picks either free cell first at random.
+            Point[] free = { new Point(330, 50), new Point(330, 60) };
+            Assert.Contains(items.getPointAt(0), free);
+            Assert.Contains(items.getPointAt(1), free);
+            Assert.NotEqual(items.getPointAt(0), items.getPointAt(1));
         }
     }
 }
