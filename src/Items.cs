@@ -63,13 +63,13 @@ namespace Worms
                 // board this loop never ends.
                 while (found == -2)
                 {
-                    int randomX = imageX / 10;
-                    int randomY = imageY / 10;
+                    int cellsX = imageX / 10;
+                    int cellsY = imageY / 10;
 
                     // Keeps items at least five cells from every edge: with imageX 400, X is drawn
                     // from 5..34 cells, i.e. 50..340 pixels.
-                    startX = rnd.Next(5, randomX - 5) * 10;
-                    startY = rnd.Next(5, randomY - 5) * 10;
+                    startX = rnd.Next(5, cellsX - 5) * 10;
+                    startY = rnd.Next(5, cellsY - 5) * 10;
 
                     try
                     {

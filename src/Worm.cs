@@ -56,13 +56,13 @@ namespace Worms
 
         public int addHead()
         {
-            int randomX = imageX / 10;
-            int randomY = imageY / 10;
+            int cellsX = imageX / 10;
+            int cellsY = imageY / 10;
 
             // Starts the head at least fifteen cells from each edge; the image must be over 300
             // pixels per side or Next throws.
-            int startX = rnd.Next(15, randomX - 15) * 10;
-            int startY = rnd.Next(15, randomY - 15) * 10;
+            int startX = rnd.Next(15, cellsX - 15) * 10;
+            int startY = rnd.Next(15, cellsY - 15) * 10;
 
             WormPoint wormPoint = new WormPoint(startX, startY);
             wormPoints.Add(wormPoint);
