@@ -32,9 +32,9 @@ namespace Worms
         {
             if (wormPoints != null)
             {
-                WormPoint worm = new WormPoint(wormPoints[index].point, value);
+                WormPoint wormPoint = new WormPoint(wormPoints[index].point, value);
                 wormPoints.RemoveAt(index);
-                wormPoints.Insert(index, worm);
+                wormPoints.Insert(index, wormPoint);
             }
         }
 
