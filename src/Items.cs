@@ -101,10 +101,9 @@ namespace Worms
         {
             int state = 0;
             WormPoint head = worm.getHead();
-            int foundIndex = -1;
             // Cleared items are skipped, so an item eaten this tick cannot be eaten again before
             // updateDraw removes it.
-            foundIndex = itemPoints.FindIndex(element => element.point.X == head.point.X && element.point.Y == head.point.Y && !(element.draw == (int)Drawing.CLEAR));
+            int foundIndex = itemPoints.FindIndex(element => element.point.X == head.point.X && element.point.Y == head.point.Y && !(element.draw == (int)Drawing.CLEAR));
             // Returns NEW when the worm ate a growing item, CLEAR when it hit a skull, 0 when
             // nothing was hit.
             if (foundIndex != -1)
