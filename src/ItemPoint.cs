@@ -16,7 +16,7 @@ namespace Worms
 
         public ItemPoint(Point point, int item)
         {
-            this.point = new Point(point.X, point.Y);
+            this.point = point;
             this.item = item;
             this.drawState = 0;
             this.draw = (int)Drawing.NEW;
@@ -36,7 +36,7 @@ namespace Worms
         /// </summary>
         public ItemPoint(Point point, int item, int draw)
         {
-            this.point = new Point(point.X, point.Y);
+            this.point = point;
             this.item = item;
             this.drawState = 0;
             this.draw = draw;

@@ -13,7 +13,7 @@ namespace Worms
 
         public WormPoint(Point point)
         {
-            this.point = new Point(point.X, point.Y);
+            this.point = point;
             this.drawState = 0;
             this.draw = (int)Drawing.NEW;
         }
@@ -31,7 +31,7 @@ namespace Worms
         /// </summary>
         public WormPoint(Point point, int draw)
         {
-            this.point = new Point(point.X, point.Y);
+            this.point = point;
             this.drawState = 0;
             this.draw = draw;
         }
